@@ -1,0 +1,29 @@
+/*
+ * J1: the language window returns the chosen language, and its close button a Cancel.
+ */
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DotmSetup.Tests
+{
+	public class LanguageFormTests
+	{
+		[Fact]
+		public void OptionPicksLanguageAndCloseCancels()
+		{
+			using (var form = new LanguageForm())
+			{
+				Ui.After(200, () => Ui.Click(form.Controls.OfType<MenuOption>().Last()));
+				Assert.Equal(DialogResult.OK, form.ShowDialog());
+				Assert.True(form.English);
+			}
+			using (var form = new LanguageForm())
+			{
+				Ui.After(200, () => Ui.Click(form.Controls.OfType<WindowButton>().Single()));
+				Assert.Equal(DialogResult.Cancel, form.ShowDialog());
+				Assert.False(form.English);
+			}
+		}
+	}
+}
