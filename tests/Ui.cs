@@ -3,7 +3,6 @@
  * an action run from a WinForms Timer once a modal window's loop is pumping, to answer it.
  */
 using System;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -24,11 +23,6 @@ namespace DotmSetup.Tests
 			var timer = new Timer { Interval = milliseconds };
 			timer.Tick += (sender, args) => { timer.Dispose(); action(); };
 			timer.Start();
-		}
-
-		public static T Open<T>() where T : Form
-		{
-			return Application.OpenForms.OfType<T>().LastOrDefault();
 		}
 	}
 }
