@@ -1,8 +1,11 @@
 /*
- * Test helpers for the windows: a click on a painted control as a person's click raises it, and
- * an action run from a WinForms Timer once a modal window's loop is pumping, to answer it.
+ * Test helpers for the windows: a click on a painted control as a person's click raises it, an
+ * action run from a WinForms Timer once a modal window's loop is pumping, to answer it, and the
+ * private parts of a window that a person sees or starts.
  */
 using System;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -13,9 +16,24 @@ namespace DotmSetup.Tests
 {
 	internal static class Ui
 	{
+		private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+		/// <summary>
+		/// The repository's stubs/ folder: the working directory where the setup finds the stand-in
+		/// payload, and on PATH for the explorer.exe and notepad.exe stand-ins.
+		/// </summary>
+		public static string UseStubs()
+		{
+			string stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs"));
+			Environment.CurrentDirectory = stubs;
+			string path = Environment.GetEnvironmentVariable("PATH");
+			if (!path.StartsWith(stubs)) Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + path);
+			return stubs;
+		}
+
 		public static void Click(Control control)
 		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+			typeof(Control).GetMethod("OnClick", Private).Invoke(control, new object[] { EventArgs.Empty });
 		}
 
 		public static void After(int milliseconds, Action action)
@@ -23,6 +41,33 @@ namespace DotmSetup.Tests
 			var timer = new Timer { Interval = milliseconds };
 			timer.Tick += (sender, args) => { timer.Dispose(); action(); };
 			timer.Start();
+		}
+
+		/// <summary>
+		/// Waits on the UI thread for the open dialog window, then hands it to the answer.
+		/// </summary>
+		public static void OnDialog(Action<DialogForm> answer)
+		{
+			After(100, () =>
+			{
+				var dialog = Application.OpenForms.OfType<DialogForm>().FirstOrDefault(form => form.Visible);
+				if (dialog == null) OnDialog(answer); else answer(dialog);
+			});
+		}
+
+		public static AccentButton Button(Form form, string text)
+		{
+			return form.Controls.OfType<AccentButton>().Single(button => button.Text == text);
+		}
+
+		public static T Get<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, Private).GetValue(owner);
+		}
+
+		public static object Call(object owner, string name, params object[] arguments)
+		{
+			return owner.GetType().GetMethod(name, Private).Invoke(owner, arguments);
 		}
 	}
 }
