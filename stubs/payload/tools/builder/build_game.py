@@ -27,6 +27,7 @@ def main(argv):
     parser.add_argument("--no-runtime", action="store_true")
     parser.add_argument("--language", required=True)
     args = parser.parse_args(argv)
+    sys.stdout.reconfigure(line_buffering=True)
 
     print("checking image: " + args.iso)
     if not os.path.isfile(args.iso):
