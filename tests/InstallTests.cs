@@ -1,11 +1,13 @@
 /*
- * J6 and J8: Install runs the stand-in payload's builder from the setup window; success turns the
- * status green and offers the folder, a failing builder turns it red, warns with the log path and
- * opens the log window.
+ * J6, J8, J9 and J10: Install runs the stand-in payload's builder from the setup window; success
+ * turns the status green and offers the folder, a failing builder turns it red, warns with the log
+ * path and opens the log window, the log window follows the run and opens the log file, and
+ * closing mid-run asks before it kills the builder.
  */
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
@@ -14,13 +16,6 @@ namespace DotmSetup.Tests
 {
 	public class InstallTests
 	{
-		private static string Image(int bytes)
-		{
-			string image = Path.GetTempFileName();
-			File.WriteAllBytes(image, new byte[bytes]);
-			return image;
-		}
-
 		private static Task Install(SetupForm form, string image, string output, Action<DialogForm> answer)
 		{
 			Ui.UseStubs();
@@ -40,7 +35,7 @@ namespace DotmSetup.Tests
 			using (var form = new SetupForm(true))
 			{
 				string status = null;
-				Install(form, Image(4096), output, dialog =>
+				Install(form, Ui.Image(4096), output, dialog =>
 				{
 					status = Ui.Get<Label>(form, "statusLabel").Text;
 					Ui.Click(Ui.Button(dialog, Texts.En.Yes));
@@ -59,7 +54,7 @@ namespace DotmSetup.Tests
 			using (var form = new SetupForm(false))
 			{
 				string message = null, log = null;
-				Install(form, Image(100), Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), dialog =>
+				Install(form, Ui.Image(100), Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), dialog =>
 				{
 					message = dialog.Controls.OfType<Label>().Last().Text;
 					Ui.Click(Ui.Button(dialog, Texts.Ru.Ok));
@@ -73,6 +68,59 @@ namespace DotmSetup.Tests
 				Assert.Equal(Texts.Ru.ErrorStatus, Ui.Get<Label>(form, "statusLabel").Text);
 				Assert.Contains("error:", log);
 			}
+		}
+
+		[Fact]
+		public void LogWindowFollowsRunOpensFileAndCloses()
+		{
+			string opened = Path.Combine(Path.GetTempPath(), "DotmSetup.Tests.opened");
+			Ui.WithCommand("notepad.exe", "echo \"$1\" > \"" + opened + "\"", () =>
+			{
+				using (var form = new SetupForm(true))
+				{
+					string log = null;
+					var link = Ui.Get<LinkLabel>(form, "logLink");
+					Ui.After(150, () => Ui.Call(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0])));
+					Install(form, Ui.Image(2048), Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), dialog =>
+					{
+						var logForm = Ui.Get<LogForm>(form, "logForm");
+						log = Ui.Get<TextBox>(logForm, "box").Text;
+						Ui.Click(Ui.Button(dialog, Texts.En.No));
+						Ui.After(100, () =>
+						{
+							Environment.CurrentDirectory = Path.GetTempPath();
+							Ui.Click(Ui.Button(logForm, Texts.En.LogOpen));
+							Ui.Click(Ui.Button(logForm, Texts.En.LogClose));
+							form.Close();
+						});
+					}).Wait();
+					Assert.Contains("installed ru (language 12)", log);
+					Assert.Null(Ui.Get<LogForm>(form, "logForm"));
+				}
+			});
+			Assert.Equal(Setup.LogPath, File.ReadAllText(opened).Trim());
+		}
+
+		[Fact]
+		public void ClosingMidRunAsksAndYesKillsBuilder()
+		{
+			bool keptOpen = false;
+			Ui.WithCommand("python3", "exec sleep 30", () =>
+			{
+				using (var form = new SetupForm(true))
+				{
+					Ui.After(600, () => form.Close());
+					Install(form, Ui.Image(2048), Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), dialog =>
+					{
+						Ui.Click(Ui.Button(dialog, Texts.En.No));
+						keptOpen = form.Visible;
+						Ui.OnDialog((DialogForm confirm) => Ui.Click(Ui.Button(confirm, Texts.En.Yes)));
+						Ui.After(100, () => form.Close());
+					});
+				}
+			});
+			Assert.True(keptOpen);
+			Assert.True(SpinWait.SpinUntil(() => File.ReadAllText(Setup.LogPath).Contains("RESULT: FAIL"), 5000));
 		}
 	}
 }

@@ -4,6 +4,7 @@
  * private parts of a window that a person sees or starts.
  */
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -27,7 +28,7 @@ namespace DotmSetup.Tests
 			string stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs"));
 			Environment.CurrentDirectory = stubs;
 			string path = Environment.GetEnvironmentVariable("PATH");
-			if (!path.StartsWith(stubs)) Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + path);
+			if (!path.Contains(stubs)) Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + path);
 			return stubs;
 		}
 
@@ -44,15 +45,40 @@ namespace DotmSetup.Tests
 		}
 
 		/// <summary>
-		/// Waits on the UI thread for the open dialog window, then hands it to the answer.
+		/// Waits on the UI thread for a window of type T open over the setup window, then hands it
+		/// to the answer.
 		/// </summary>
-		public static void OnDialog(Action<DialogForm> answer)
+		public static void OnDialog<T>(Action<T> answer) where T : Form
 		{
 			After(100, () =>
 			{
-				var dialog = Application.OpenForms.OfType<DialogForm>().FirstOrDefault(form => form.Visible);
+				var dialog = Application.OpenForms.OfType<T>().LastOrDefault(form => form.Visible && !(form is SetupForm));
 				if (dialog == null) OnDialog(answer); else answer(dialog);
 			});
+		}
+
+		public static string Image(int bytes)
+		{
+			string image = Path.GetTempFileName();
+			File.WriteAllBytes(image, new byte[bytes]);
+			return image;
+		}
+
+		/// <summary>
+		/// Runs the action from the stubs folder with a shell script of that name first on PATH, in
+		/// place of a command that the setup or the stand-ins start, and removes it afterwards.
+		/// </summary>
+		public static void WithCommand(string name, string script, Action action)
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "DotmSetup.Tests.bin");
+			string command = Path.Combine(Directory.CreateDirectory(folder).FullName, name);
+			File.WriteAllText(command, "#!/bin/sh\n" + script + "\n");
+			Process.Start("chmod", "+x \"" + command + "\"").WaitForExit();
+			UseStubs();
+			string path = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", folder + Path.PathSeparator + path);
+			try { action(); }
+			finally { File.Delete(command); Environment.SetEnvironmentVariable("PATH", path); }
 		}
 
 		public static AccentButton Button(Form form, string text)
