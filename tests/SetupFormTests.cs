@@ -3,6 +3,7 @@
  * dialogs fill the boxes, the version options exclude each other, bad input is refused with a
  * warning, and the window buttons and drag band work.
  */
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -105,14 +106,15 @@ namespace DotmSetup.Tests
 		public void MissingImageOrEmptyFolderWarnsAndRunsNothing()
 		{
 			var messages = new List<string>();
+			Action<DialogForm> answer = dialog => { messages.Add(dialog.Controls.OfType<Label>().Last().Text); dialog.Close(); };
 			using (var form = new SetupForm(true))
 			{
 				Ui.Get<FieldBox>(form, "isoBox").Text = "missing.iso";
-				Ui.OnDialog((DialogForm dialog) => { messages.Add(dialog.Controls.OfType<Label>().Last().Text); dialog.Close(); });
+				Ui.OnDialog(answer);
 				Ui.Call(form, "InstallAsync");
 				Ui.Get<FieldBox>(form, "isoBox").Text = Ui.Image(2048);
 				Ui.Get<FieldBox>(form, "outBox").Text = " ";
-				Ui.OnDialog((DialogForm dialog) => { messages.Add(dialog.Controls.OfType<Label>().Last().Text); dialog.Close(); });
+				Ui.OnDialog(answer);
 				Ui.Call(form, "InstallAsync");
 				Assert.Equal(new[] { Texts.En.IsoInvalid, Texts.En.OutInvalid }, messages);
 				Assert.Equal(Texts.En.StatusIdle, Ui.Get<Label>(form, "statusLabel").Text);
@@ -129,8 +131,7 @@ namespace DotmSetup.Tests
 				Assert.Equal(FormWindowState.Minimized, form.WindowState);
 				Ui.After(100, () =>
 				{
-					typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
-						.Invoke(form.Controls.OfType<DragArea>().Single(), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
+					Ui.Call(form.Controls.OfType<DragArea>().Single(), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
 					Ui.Click(buttons[0]);
 				});
 				form.ShowDialog();
