@@ -5,6 +5,7 @@
  * closing mid-run asks before it kills the builder.
  */
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -109,7 +110,12 @@ namespace DotmSetup.Tests
 			{
 				using (var form = new SetupForm(true))
 				{
-					Ui.After(600, () => form.Close());
+					Action closeOnceStarted = null;
+					closeOnceStarted = () => Ui.After(100, () =>
+					{
+						if (Ui.Get<Process>(form, "installProcess") == null) closeOnceStarted(); else form.Close();
+					});
+					closeOnceStarted();
 					Install(form, Ui.Image(2048), Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), dialog =>
 					{
 						Ui.Click(Ui.Button(dialog, Texts.En.No));
@@ -120,7 +126,12 @@ namespace DotmSetup.Tests
 				}
 			});
 			Assert.True(keptOpen);
-			Assert.True(SpinWait.SpinUntil(() => File.ReadAllText(Setup.LogPath).Contains("RESULT: FAIL"), 5000));
+			// Read with write sharing, so the setup's append of the result is not refused while the log is open.
+			Assert.True(SpinWait.SpinUntil(() =>
+			{
+				using (var log = new StreamReader(new FileStream(Setup.LogPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+					return log.ReadToEnd().Contains("RESULT: FAIL");
+			}, 5000));
 		}
 	}
 }
