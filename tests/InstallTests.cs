@@ -110,12 +110,7 @@ namespace DotmSetup.Tests
 			{
 				using (var form = new SetupForm(true))
 				{
-					Action closeOnceStarted = null;
-					closeOnceStarted = () => Ui.After(100, () =>
-					{
-						if (Ui.Get<Process>(form, "installProcess") == null) closeOnceStarted(); else form.Close();
-					});
-					closeOnceStarted();
+					Ui.When(() => Ui.Get<Process>(form, "installProcess") != null, form.Close);
 					Install(form, Ui.Image(2048), Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), dialog =>
 					{
 						Ui.Click(Ui.Button(dialog, Texts.En.No));

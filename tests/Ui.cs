@@ -45,16 +45,22 @@ namespace DotmSetup.Tests
 		}
 
 		/// <summary>
+		/// Checks on the UI thread every 100 ms, without blocking it, and runs the action once ready.
+		/// </summary>
+		public static void When(Func<bool> ready, Action action)
+		{
+			After(100, () => { if (ready()) action(); else When(ready, action); });
+		}
+
+		/// <summary>
 		/// Waits on the UI thread for a window of type T open over the setup window, then hands it
 		/// to the answer.
 		/// </summary>
 		public static void OnDialog<T>(Action<T> answer) where T : Form
 		{
-			After(100, () =>
-			{
-				var dialog = Application.OpenForms.OfType<T>().LastOrDefault(form => form.Visible && !(form is SetupForm));
-				if (dialog == null) OnDialog(answer); else answer(dialog);
-			});
+			T dialog = null;
+			When(() => (dialog = Application.OpenForms.OfType<T>().LastOrDefault(form => form.Visible && !(form is SetupForm))) != null,
+				() => answer(dialog));
 		}
 
 		public static string Image(int bytes)
