@@ -82,7 +82,7 @@ namespace DotmSetup
 				{
 					// The 1000-pixel height bound lets a line wrap to many rows; the measured
 					// height sets both the drawn box and the advance to the next line.
-					Size size = TextRenderer.MeasureText(line, Theme.BodySmall, new Size(width - 4, 1000), TextFormatFlags.NoPrefix | TextFormatFlags.WordBreak);
+					Size size = TextRenderer.MeasureText(line, Theme.BodySmall, new Size(width - 10, 1000), TextFormatFlags.NoPrefix | TextFormatFlags.WordBreak);
 					Draw.Text(e.Graphics, line, Theme.BodySmall, Theme.Muted, new Rectangle(x + 10, y, width - 10, size.Height + 2), TextFormatFlags.NoPrefix | TextFormatFlags.WordBreak);
 					y += size.Height + 2;
 				}

@@ -64,6 +64,18 @@ namespace DotmSetup
 			base.OnEnabledChanged(e);
 		}
 
+		protected override void OnGotFocus(System.EventArgs e)
+		{
+			Invalidate();
+			base.OnGotFocus(e);
+		}
+
+		protected override void OnLostFocus(System.EventArgs e)
+		{
+			Invalidate();
+			base.OnLostFocus(e);
+		}
+
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Space)

@@ -20,7 +20,9 @@ namespace DotmSetup {
         /// and UTF8Encoding(false) writes no byte-order mark.
         /// </summary>
         public static void ResetLog(){try{File.WriteAllText(LogPath,"",new UTF8Encoding(false));}catch(IOException){}catch(UnauthorizedAccessException){}}
-        public static void Log(string line){try{File.AppendAllText(LogPath,line+Environment.NewLine,new UTF8Encoding(false));}catch(IOException){}catch(UnauthorizedAccessException){}}
+        // The stdout and stderr handlers log from two threads, so appends take turns.
+        private static readonly object logLock=new object();
+        public static void Log(string line){lock(logLock){try{File.AppendAllText(LogPath,line+Environment.NewLine,new UTF8Encoding(false));}catch(IOException){}catch(UnauthorizedAccessException){}}}
         /// <summary>
         /// Tries the exe folder, then its parent, then the current directory. It returns the first
         /// full path that holds the port exe, the builder script, the interpreter and at least one

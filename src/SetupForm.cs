@@ -409,14 +409,22 @@ namespace DotmSetup
 
             // Setup.Run runs on a thread-pool thread, and its int result becomes code. The line
             // callback is invoked on that thread, so it queues work with BeginInvoke, and logLines
-            // and logForm are only touched on the UI thread. The process callback writes
-            // installProcess directly from the worker.
+            // and logForm are only touched on the UI thread; once a confirmed close has destroyed
+            // the form, BeginInvoke throws and later lines reach only the log file. The process
+            // callback writes installProcess directly from the worker.
             int code = await Task.Run(() => Setup.Run(iso, destination, mode,
-                line => BeginInvoke((Action)(() =>
+                line =>
                 {
-                    logLines.Add(line);
-                    if (logForm != null && !logForm.IsDisposed) logForm.Append(line);
-                })),
+                    try
+                    {
+                        BeginInvoke((Action)(() =>
+                        {
+                            logLines.Add(line);
+                            if (logForm != null && !logForm.IsDisposed) logForm.Append(line);
+                        }));
+                    }
+                    catch (InvalidOperationException) { }
+                },
                 process => installProcess = process));
 
             // Execution is back on the UI thread here. If the form was disposed, for example after

@@ -2,7 +2,8 @@
  * J6, J8, J9 and J10: Install runs the stand-in payload's builder from the setup window; success
  * turns the status green and offers the folder, a failing builder turns it red, warns with the log
  * path and opens the log window, the log window follows the run and opens the log file, and
- * closing mid-run asks before it kills the builder.
+ * closing mid-run asks before it kills the builder, and a line that comes after the close is only
+ * logged.
  */
 using System;
 using System.Diagnostics;
@@ -75,6 +76,7 @@ namespace DotmSetup.Tests
 		public void LogWindowFollowsRunOpensFileAndCloses()
 		{
 			string opened = Path.Combine(Path.GetTempPath(), "DotmSetup.Tests.opened");
+			File.Delete(opened);
 			Ui.WithCommand("notepad.exe", "echo \"$1\" > \"" + opened + "\"", () =>
 			{
 				using (var form = new SetupForm(true))
@@ -99,14 +101,15 @@ namespace DotmSetup.Tests
 					Assert.Null(Ui.Get<LogForm>(form, "logForm"));
 				}
 			});
-			Assert.Equal(Setup.LogPath, File.ReadAllText(opened).Trim());
+			// notepad.exe is started, not waited for, so its file may still be being written.
+			Assert.True(SpinWait.SpinUntil(() => File.Exists(opened) && File.ReadAllText(opened).Trim() == Setup.LogPath, 5000));
 		}
 
 		[Fact]
 		public void ClosingMidRunAsksAndYesKillsBuilder()
 		{
 			bool keptOpen = false;
-			Ui.WithCommand("python3", "exec sleep 30", () =>
+			Ui.WithCommand("python3", "(sleep 1; echo late) & exec sleep 30", () =>
 			{
 				using (var form = new SetupForm(true))
 				{

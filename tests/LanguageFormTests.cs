@@ -1,6 +1,8 @@
 /*
- * J1: the language window returns the chosen language, and its close button a Cancel.
+ * J1: the language window returns the chosen language, and its close button, clicked where it
+ * shows over the drag band, a Cancel.
  */
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -20,9 +22,11 @@ namespace DotmSetup.Tests
 			}
 			using (var form = new LanguageForm())
 			{
-				Ui.After(200, () => Ui.Click(form.Controls.OfType<WindowButton>().Single()));
+				Control hit = null;
+				Ui.After(200, () => Ui.Click(hit = form.GetChildAtPoint(new Point(975, 20))));
 				Assert.Equal(DialogResult.Cancel, form.ShowDialog());
 				Assert.False(form.English);
+				Assert.IsType<WindowButton>(hit);
 			}
 		}
 	}

@@ -1,7 +1,8 @@
 /*
  * Setup.Run's rules under the install jobs: an unknown mode leaves the log alone, each setup
- * failure returns 1 with its error line, a builder's exit code passes through, and the command
- * line prefers ruplan over pack, picks the language from the mode and quotes paths with spaces.
+ * failure returns 1 with its error line, a builder's exit code passes through with every line of
+ * both its streams in the log, and the command line prefers ruplan over pack, picks the language
+ * from the mode and quotes paths with spaces.
  */
 using System;
 using System.Diagnostics;
@@ -36,9 +37,10 @@ namespace DotmSetup.Tests
 		}
 
 		[Fact]
-		public void BuilderExitCodePassesThrough()
+		public void BuilderExitCodePassesThroughWithEveryLineLogged()
 		{
-			Ui.WithCommand("python3", "exit 7", () => Assert.Equal(7, Setup.Run(Ui.Image(2048), NewFolder(), "ru", null)));
+			Ui.WithCommand("python3", "for i in $(seq 300); do echo out $i; echo err $i >&2; done; exit 7", () => Assert.Equal(7, Setup.Run(Ui.Image(2048), NewFolder(), "ru", null)));
+			Assert.Equal(600, File.ReadAllLines(Setup.LogPath).Count(line => line.StartsWith("out ") || line.StartsWith("err ")));
 		}
 
 		[Fact]
