@@ -35,7 +35,7 @@ namespace DotmSetup
 				{
 					// Reading box.Handle creates the native text box if it does not exist yet; a
 					// null or empty value sends nothing and leaves any earlier value in place.
-					Native.SendMessage(box.Handle, 5377, (IntPtr)1, value);
+					Native.SendMessage(box.Handle, Native.EM_SETCUEBANNER, (IntPtr)1, value);
 				}
 			}
 		}
