@@ -42,17 +42,17 @@ namespace DotmSetup
 			Font = Theme.Button;
 			Cursor = Cursors.Hand;
 			TabStop = true;
-			Size = new System.Drawing.Size(160, 44);
+			Size = new Size(160, 44);
 		}
 
-		protected override void OnMouseEnter(System.EventArgs e)
+		protected override void OnMouseEnter(EventArgs e)
 		{
 			hot = true;
 			Invalidate();
 			base.OnMouseEnter(e);
 		}
 
-		protected override void OnMouseLeave(System.EventArgs e)
+		protected override void OnMouseLeave(EventArgs e)
 		{
 			hot = false;
 			down = false;
@@ -78,7 +78,7 @@ namespace DotmSetup
 			base.OnMouseUp(e);
 		}
 
-		protected override void OnEnabledChanged(System.EventArgs e)
+		protected override void OnEnabledChanged(EventArgs e)
 		{
 			Invalidate();
 			base.OnEnabledChanged(e);
@@ -90,7 +90,7 @@ namespace DotmSetup
 			{
 				// Each Return or Space key-down raises Click once, and key repeats count as
 				// separate key-downs.
-				OnClick(System.EventArgs.Empty);
+				OnClick(EventArgs.Empty);
 				e.Handled = true;
 			}
 			base.OnKeyDown(e);
@@ -131,9 +131,9 @@ namespace DotmSetup
 			}
 			else
 			{
-				using (SolidBrush fill2 = new SolidBrush(hot ? Color.FromArgb(110, color) : Color.FromArgb(120, 4, 15, 25)))
+				using (SolidBrush fill = new SolidBrush(hot ? Color.FromArgb(110, color) : Color.FromArgb(120, 4, 15, 25)))
 				{
-					Hud.FillAngular(e.Graphics, rect, 9f, fill2);
+					Hud.FillAngular(e.Graphics, rect, 9f, fill);
 				}
 				using (Pen stroke = new Pen(Color.FromArgb(hot ? 235 : 150, color), 1.2f))
 				{

@@ -52,7 +52,7 @@ namespace DotmSetup
 				if (box != null)
 				{
 					box.Enabled = value;
-					box.ForeColor = (value ? Theme.Text : Theme.Dim);
+					box.ForeColor = value ? Theme.Text : Theme.Dim;
 				}
 			}
 		}
@@ -63,24 +63,24 @@ namespace DotmSetup
 			BackColor = Color.Transparent;
 			Height = 44;
 			box = new TextBox();
-			box.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			box.BorderStyle = BorderStyle.None;
 			box.BackColor = Color.FromArgb(6, 19, 31);
 			box.ForeColor = Theme.Text;
 			box.Font = Theme.Body;
-			box.GotFocus += delegate(object param0, System.EventArgs param1)
+			box.GotFocus += delegate
 			{
 				Invalidate();
 			};
-			box.LostFocus += delegate(object param0, System.EventArgs param1)
+			box.LostFocus += delegate
 			{
 				Invalidate();
 			};
 			Controls.Add(box);
 		}
 
-		protected override void OnResize(System.EventArgs eventargs)
+		protected override void OnResize(EventArgs e)
 		{
-			base.OnResize(eventargs);
+			base.OnResize(e);
 			// Setting Height in the constructor raises a resize before box is assigned, so this
 			// early return is reached at least once.
 			if (box == null)

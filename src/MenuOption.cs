@@ -35,17 +35,17 @@ namespace DotmSetup
 			AccentColor = Theme.Red;
 			Cursor = Cursors.Hand;
 			TabStop = true;
-			Size = new System.Drawing.Size(480, 72);
+			Size = new Size(480, 72);
 		}
 
-		protected override void OnMouseEnter(System.EventArgs e)
+		protected override void OnMouseEnter(EventArgs e)
 		{
 			hot = true;
 			Invalidate();
 			base.OnMouseEnter(e);
 		}
 
-		protected override void OnMouseLeave(System.EventArgs e)
+		protected override void OnMouseLeave(EventArgs e)
 		{
 			hot = false;
 			Invalidate();
@@ -58,19 +58,19 @@ namespace DotmSetup
 			base.OnMouseDown(e);
 		}
 
-		protected override void OnEnabledChanged(System.EventArgs e)
+		protected override void OnEnabledChanged(EventArgs e)
 		{
 			Invalidate();
 			base.OnEnabledChanged(e);
 		}
 
-		protected override void OnGotFocus(System.EventArgs e)
+		protected override void OnGotFocus(EventArgs e)
 		{
 			Invalidate();
 			base.OnGotFocus(e);
 		}
 
-		protected override void OnLostFocus(System.EventArgs e)
+		protected override void OnLostFocus(EventArgs e)
 		{
 			Invalidate();
 			base.OnLostFocus(e);
@@ -80,7 +80,7 @@ namespace DotmSetup
 		{
 			if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Space)
 			{
-				OnClick(System.EventArgs.Empty);
+				OnClick(EventArgs.Empty);
 				e.Handled = true;
 			}
 			base.OnKeyDown(e);

@@ -25,7 +25,7 @@ namespace DotmSetup
 			Height = 7;
 			timer = new Timer();
 			timer.Interval = 30;
-			timer.Tick += delegate(object param0, System.EventArgs param1)
+			timer.Tick += delegate
 			{
 				// Each tick adds 0.018, so one pass from 0 to past 1 takes 56 ticks, about 1.7
 				// seconds.
