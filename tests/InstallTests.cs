@@ -1,5 +1,5 @@
 /*
- * J6, J8, J9 and J10: Install runs the stand-in payload's builder from the setup window; success
+ * Install runs the stand-in payload's builder from the setup window; success
  * turns the status green and offers the folder, a failing builder turns it red, warns with the log
  * path and opens the log window, the log window follows the run and opens the log file, and
  * closing mid-run asks before it kills the builder, and a line that comes after the close is only

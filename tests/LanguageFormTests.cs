@@ -1,5 +1,5 @@
 /*
- * J1: the language window returns the chosen language, and its close button, clicked where it
+ * The language window returns the chosen language, and its close button, clicked where it
  * shows over the drag band, a Cancel.
  */
 using System.Drawing;

@@ -1,5 +1,5 @@
 /*
- * J2, J3, J4, J5, J7 and J11: the setup window shows its texts and paints its logo, the browse
+ * The setup window shows its texts and paints its logo, the browse
  * dialogs fill the boxes, the version options exclude each other, bad input is refused with a
  * warning, and the window buttons and drag band work.
  */
