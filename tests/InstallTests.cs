@@ -1,9 +1,8 @@
 /*
- * Install runs the stand-in payload's builder from the setup window; success
- * turns the status green and offers the folder, a failing builder turns it red, warns with the log
- * path and opens the log window, the log window follows the run and opens the log file, and
- * closing mid-run asks before it kills the builder, and a line that comes after the close is only
- * logged.
+ * Install runs the stand-in payload's builder from the setup window; success turns the status
+ * green and offers the folder, a failing builder turns it red, warns with the log path and opens
+ * the log window, the log window follows the run and opens the log file, and closing mid-run asks
+ * before it kills the builder, and a line that comes after the close is only logged.
  */
 using System;
 using System.Diagnostics;
@@ -33,7 +32,7 @@ namespace DotmSetup.Tests
 		[Fact]
 		public void SuccessTurnsGreenAndOpensFolderOnYes()
 		{
-			string output = Path.Combine(Path.GetTempPath(), "dotm install " + Guid.NewGuid());
+			string output = Ui.NewFolder();
 			using (var form = new SetupForm(true))
 			{
 				string status = null;
@@ -56,7 +55,7 @@ namespace DotmSetup.Tests
 			using (var form = new SetupForm(false))
 			{
 				string message = null, log = null;
-				Install(form, Ui.Image(100), Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), dialog =>
+				Install(form, Ui.Image(100), Ui.NewFolder(), dialog =>
 				{
 					message = dialog.Controls.OfType<Label>().Last().Text;
 					Ui.Click(Ui.Button(dialog, Texts.Ru.Ok));
@@ -84,7 +83,7 @@ namespace DotmSetup.Tests
 					string log = null;
 					var link = Ui.Get<LinkLabel>(form, "logLink");
 					Ui.After(150, () => Ui.Call(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0])));
-					Install(form, Ui.Image(2048), Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), dialog =>
+					Install(form, Ui.Image(2048), Ui.NewFolder(), dialog =>
 					{
 						var logForm = Ui.Get<LogForm>(form, "logForm");
 						log = Ui.Get<TextBox>(logForm, "box").Text;
@@ -114,7 +113,7 @@ namespace DotmSetup.Tests
 				using (var form = new SetupForm(true))
 				{
 					Ui.When(() => Ui.Get<Process>(form, "installProcess") != null, form.Close);
-					Install(form, Ui.Image(2048), Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), dialog =>
+					Install(form, Ui.Image(2048), Ui.NewFolder(), dialog =>
 					{
 						Ui.Click(Ui.Button(dialog, Texts.En.No));
 						keptOpen = form.Visible;

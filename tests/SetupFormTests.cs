@@ -1,7 +1,7 @@
 /*
- * The setup window shows its texts and paints its logo, the browse
- * dialogs fill the boxes, the version options exclude each other, bad input is refused with a
- * warning, and the window buttons and drag band work.
+ * The setup window shows its texts and paints its logo, the browse dialogs fill the boxes, the
+ * version options exclude each other, bad input is refused with a warning, and the window buttons
+ * and drag band work.
  */
 using System;
 using System.Collections.Generic;

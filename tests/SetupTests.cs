@@ -14,39 +14,34 @@ namespace DotmSetup.Tests
 {
 	public class SetupTests
 	{
-		private static string NewFolder()
-		{
-			return Path.Combine(Path.GetTempPath(), "dotm " + Guid.NewGuid());
-		}
-
 		[Fact]
 		public void UnknownModeReturnsTwoAndSetupFailuresReturnOne()
 		{
 			string image = Ui.Image(2048);
 			Ui.UseStubs();
 			File.WriteAllText(Setup.LogPath, "previous run");
-			Assert.Equal(2, Setup.Run(image, NewFolder(), "x", null));
+			Assert.Equal(2, Setup.Run(image, Ui.NewFolder(), "x", null));
 			Assert.Equal("previous run", File.ReadAllText(Setup.LogPath));
-			Assert.Equal(1, Setup.Run(image + ".missing", NewFolder(), "ru", null));
+			Assert.Equal(1, Setup.Run(image + ".missing", Ui.NewFolder(), "ru", null));
 			Assert.Contains("error: ISO not found", File.ReadAllText(Setup.LogPath));
 			Assert.Equal(1, Setup.Run(image, Path.GetTempPath(), "ru", null));
 			Assert.Contains("error: Destination folder is not empty", File.ReadAllText(Setup.LogPath));
 			Environment.CurrentDirectory = Path.GetTempPath();
-			Assert.Equal(1, Setup.Run(image, NewFolder(), "ru", null));
+			Assert.Equal(1, Setup.Run(image, Ui.NewFolder(), "ru", null));
 			Assert.Contains("error: payload folder not found", File.ReadAllText(Setup.LogPath));
 		}
 
 		[Fact]
 		public void BuilderExitCodePassesThroughWithEveryLineLogged()
 		{
-			Ui.WithCommand("python3", "for i in $(seq 300); do echo out $i; echo err $i >&2; done; exit 7", () => Assert.Equal(7, Setup.Run(Ui.Image(2048), NewFolder(), "ru", null)));
+			Ui.WithCommand("python3", "for i in $(seq 300); do echo out $i; echo err $i >&2; done; exit 7", () => Assert.Equal(7, Setup.Run(Ui.Image(2048), Ui.NewFolder(), "ru", null)));
 			Assert.Equal(600, File.ReadAllLines(Setup.LogPath).Count(line => line.StartsWith("out ") || line.StartsWith("err ")));
 		}
 
 		[Fact]
 		public void CommandLinePrefersRuplanPicksLanguageAndQuotesSpaces()
 		{
-			string root = NewFolder(), payload = Path.Combine(root, "payload");
+			string root = Ui.NewFolder(), payload = Path.Combine(root, "payload");
 			Directory.CreateDirectory(Path.Combine(payload, "pack"));
 			Process.Start("cp", "-r \"" + Path.Combine(Ui.UseStubs(), "payload") + "\" \"" + root + "\"").WaitForExit();
 			File.WriteAllText(Path.Combine(payload, "pack", "manifest.json"), "{\"files\": []}");

@@ -71,6 +71,14 @@ namespace DotmSetup.Tests
 		}
 
 		/// <summary>
+		/// A path under the temp folder that does not exist yet, with a space in its name.
+		/// </summary>
+		public static string NewFolder()
+		{
+			return Path.Combine(Path.GetTempPath(), "dotm " + Guid.NewGuid());
+		}
+
+		/// <summary>
 		/// Runs the action from the stubs folder with a shell script of that name first on PATH, in
 		/// place of a command that the setup or the stand-ins start, and removes it afterwards.
 		/// </summary>
